@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.Reflection;
 using System.Resources;
 using Microsoft.Win32;
 using LicRequirerUpd.Properties;
@@ -26,7 +25,6 @@ namespace LicRequirerUpd
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Assembly myAssembly = Assembly.GetExecutingAssembly();
             Sage50ApplPath = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\WOW6432Node\\Sage Sesam\\Setup", "Hauptpfad", "?");
             if (Sage50ApplPath == null || Sage50ApplPath == "?")
                 Sage50ApplPath = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86) + "\\Sage\\Sage50\\";
