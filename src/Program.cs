@@ -47,7 +47,7 @@ namespace LicRequirerUpd
                     File.WriteAllBytes(Sage50ApplPath + sFile, bLicRequFile);
                     sFile = "LicRequirer.exe.config";
                     System.Text.ASCIIEncoding enc = new System.Text.ASCIIEncoding();
-                    bLicRequFile = enc.GetBytes(LicRequirerUpd.Properties.Resources.LicRequirer_exe.ToString());
+                    bLicRequFile = enc.GetBytes(LicRequirerUpd.Properties.Resources.LicRequirer_exe);
                     File.WriteAllBytes(Sage50ApplPath + sFile, bLicRequFile);
                     sFile = "LicRequirer.XmlSerializers.dll";
                     bLicRequFile = LicRequirerUpd.Properties.Resources.LicRequirer_XmlSerializers;
@@ -70,7 +70,7 @@ namespace LicRequirerUpd
                     File.WriteAllBytes(SageStartApplPath + sFile, bLicRequFile);
                     sFile = "LicRequirer.exe.config";
                     System.Text.ASCIIEncoding enc = new System.Text.ASCIIEncoding();
-                    bLicRequFile = enc.GetBytes(LicRequirerUpd.Properties.Resources.LicRequirer_exe.ToString());
+                    bLicRequFile = enc.GetBytes(LicRequirerUpd.Properties.Resources.LicRequirer_exe);
                     File.WriteAllBytes(SageStartApplPath + sFile, bLicRequFile);
                     sFile = "LicRequirer.XmlSerializers.dll";
                     bLicRequFile = LicRequirerUpd.Properties.Resources.LicRequirer_XmlSerializers;
